@@ -56,7 +56,7 @@ sheep.AddComponent<RandomMove2> ();
 string line;
 while ((line = Console.ReadLine ()) != null) {
 	var word = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
-	var target = word.Length > 1 ? GameObject.Find (word[1]) : null;
+	var target = word.Length > 1 ? Engine.scene.Find (go => go.name == word[1]) : null;
 	if (word.Length == 3 && word[0] == "click" && target != null) {
 		target.SendMessage (word[2]);
 	} else if (word.Length == 2 && word[0] == "activate" && target != null) {

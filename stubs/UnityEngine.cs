@@ -117,7 +117,7 @@ namespace UnityEngine
 				Engine.Call (behaviour, methodName, value);
 		}
 
-		public static GameObject Find (string name) => Engine.scene.Find (go => go.name == name);
+		public static GameObject Find (string name) => Engine.scene.Find (go => go.activeInHierarchy && go.name == name);
 
 		public override string ToString () => name;
 	}

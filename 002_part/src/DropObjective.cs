@@ -82,15 +82,14 @@ public class DropObjective : MonoBehaviour {
 	}
 
     /// <summary>
-    /// After 4.5 seconds, each walking child is hidden and the object named "Slider" is shown
-    /// again.
+    /// After 4.5 seconds, each walking child is hidden and the slider is shown again.
     /// </summary>
     IEnumerator DelayDrop() {
         yield return new WaitForSeconds(4.5f);
             foreach (Transform child in transform)
             {
             child.gameObject.SetActive(false);
-            GameObject.Find("Slider").SetActive(true);
+            slider.SetActive(true);
             }
         
         
