@@ -59,7 +59,6 @@ public class RandomMove : MonoBehaviour
 
     public virtual void Update()
     {
-        bool flag = true;
         timeCounter += Time.deltaTime;
         killTimeCounter += Time.deltaTime;
         if (timeCounter > behavChangeTime)
@@ -149,7 +148,7 @@ public class RandomMove : MonoBehaviour
                 rotTimeCounter = 0;
             }
 
-            if (right == flag)
+            if (right)
             {
                 // The turn rate changes by 10 * rotSpeed per second, so from 0 it reaches the
                 // default 80 limit in 8 s.
@@ -184,7 +183,7 @@ public class RandomMove : MonoBehaviour
                 this.GetComponent<Animation>()["run"].speed = moveAnimSpeed;
             }
 
-            if (move2 == flag)
+            if (move2)
             {
                 if (!this.GetComponent<Animation>().IsPlaying("run") && !useMove2)
                 {
@@ -192,7 +191,7 @@ public class RandomMove : MonoBehaviour
                     this.GetComponent<Animation>()["run"].speed = moveAnimSpeed;
                 }
 
-                if (!this.GetComponent<Animation>().IsPlaying("move2") && useMove2 == flag)
+                if (!this.GetComponent<Animation>().IsPlaying("move2") && useMove2)
                 {
                     this.GetComponent<Animation>().CrossFade("move2", 0.3f);
                     this.GetComponent<Animation>()["move2"].speed = moveAnimSpeed;

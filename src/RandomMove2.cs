@@ -61,7 +61,6 @@ public class RandomMove2 : MonoBehaviour
 
     public virtual void Update()
     {
-        bool flag = true;
         timeCounter += Time.deltaTime;
         killTimeCounter += Time.deltaTime;
         if (timeCounter > behavChangeTime)
@@ -151,7 +150,7 @@ public class RandomMove2 : MonoBehaviour
                 rotTimeCounter = 0;
             }
 
-            if (right == flag)
+            if (right)
             {
                 // The rate moves 10 * rotSpeed per second; from 0 it takes 8 s to reach the
                 // default 80 clamp.
@@ -185,7 +184,7 @@ public class RandomMove2 : MonoBehaviour
                 this.GetComponent<Animation>()["run"].speed = moveAnimSpeed;
             }
 
-            if (move2 == flag)
+            if (move2)
             {
                 if (!this.GetComponent<Animation>().IsPlaying("run") && !useMove2)
                 {
@@ -193,7 +192,7 @@ public class RandomMove2 : MonoBehaviour
                     this.GetComponent<Animation>()["run"].speed = moveAnimSpeed;
                 }
 
-                if (!this.GetComponent<Animation>().IsPlaying("move2") && useMove2 == flag)
+                if (!this.GetComponent<Animation>().IsPlaying("move2") && useMove2)
                 {
                     this.GetComponent<Animation>().CrossFade("move2", 0.3f);
                     this.GetComponent<Animation>()["move2"].speed = moveAnimSpeed;
